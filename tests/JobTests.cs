@@ -360,12 +360,7 @@ public class JobTests
     [Fact]
     public void J16_Video_MutesBgmOffersSkipAndClosesAtItsEnd()
     {
-        var video = Add<VideoCheck>("Intro", false);
-        video.VideoTime = 8;
-        video.BGM = Obj("BGM");
-        video.Skip = Obj("Skip", 0, null, false);
-
-        video.gameObject.SetActive(true);
+        var video = PlayVideo("Intro");
         Frames(1, 1);
         Assert.False(video.BGM.activeSelf);
         Frames(4, 1);

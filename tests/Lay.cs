@@ -89,6 +89,17 @@ static class Lay
 
     public static void See(MonsterAR ar, TrackableBehaviour.Status status) => ar.GetComponent<TrackableBehaviour>().SetStatus(status);
 
+    // An 8 s video, hidden until it is played now.
+    public static VideoCheck PlayVideo(string name)
+    {
+        var video = Add<VideoCheck>(name, false);
+        video.VideoTime = 8;
+        video.BGM = Obj("BGM");
+        video.Skip = Obj("Skip", 0, null, false);
+        video.gameObject.SetActive(true);
+        return video;
+    }
+
     // A gallery button for the Monster asset of that name.
     public static Illustration Gallery(string monster, Sprite locked, Sprite unlocked)
     {

@@ -58,12 +58,7 @@ public class RuleTests
     [Fact]
     public void Video_EndCreditsOfferSkipOnlyFromTheirSecondPlay()
     {
-        var video = Add<VideoCheck>("片尾", false);
-        video.VideoTime = 8;
-        video.BGM = Obj("BGM");
-        video.Skip = Obj("Skip", 0, null, false);
-
-        video.gameObject.SetActive(true);
+        var video = PlayVideo("片尾");
         Frames(7, 1);
         Assert.False(video.Skip.activeSelf);
         Frames(2, 1);
