@@ -190,8 +190,7 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public IEnumerator body;
             public int frame;
-            public float left;
-            public bool seconds;
+            public float left;  // seconds still to wait; 0 waits for the next frame
         }
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -219,7 +218,7 @@ namespace UnityEngine
             {
                 routines.Remove(r);
                 if (!r.owner) continue;
-                if (r.frame == frameCount || r.seconds && (r.left -= deltaTime) > 0) routines.Add(r);
+                if (r.frame == frameCount || (r.left -= deltaTime) > 0) routines.Add(r);
                 else Resume(r);
             }
         }
@@ -243,7 +242,6 @@ namespace UnityEngine
         {
             if (!r.body.MoveNext()) return;
             r.frame = frameCount;
-            r.seconds = r.body.Current is WaitForSeconds;
             r.left = (r.body.Current as WaitForSeconds)?.seconds ?? 0;
             routines.Add(r);
         }
