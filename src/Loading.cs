@@ -28,6 +28,7 @@ public class Loading : MonoBehaviour
                 ++displayProgress;
                 yield return new WaitForEndOfFrame();
             }
+            yield return new WaitForEndOfFrame();
         }
 
         // Count the rest up to 100 one step per frame, then wait a second before the new scene

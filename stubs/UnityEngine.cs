@@ -130,9 +130,9 @@ namespace UnityEngine
 
     public class AsyncOperation
     {
-        internal int scene;
-        // The load itself finishes at once; only activation waits.
-        public float progress => 0.9f;
+        internal int scene, start = Host.frameCount;
+        // The load takes nine frames; with activation held back, it stops at 0.9.
+        public float progress => Math.Min(0.9f, (Host.frameCount - start) / 10f);
         bool allow;
         public bool allowSceneActivation
         {
@@ -195,7 +195,7 @@ namespace UnityEngine
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Routine> routines = new List<Routine>();
-        static int frameCount;
+        internal static int frameCount;
 
         /// <summary>Lays out scene i once SceneManager.LoadScene(i) has ended the last one.</summary>
         public static Action<int> SceneLoader;

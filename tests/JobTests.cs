@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using Vuforia;
@@ -48,7 +49,8 @@ public class JobTests
     public void J03_Loading_ActivatesSceneAfterCountAndOneSecond()
     {
         Add<Loading>("Loading").loadscene = 2;
-        Frames(102, 0.5f);
+        // A frame that never ends means the count spins without yielding.
+        Assert.True(Task.Run(() => Frames(104, 0.5f)).Wait(5000));
         Assert.NotEqual(2, Host.Scene);
         Host.Frame(0.5f);
         Assert.Equal(2, Host.Scene);
