@@ -7,14 +7,14 @@ using Xunit;
 using static Lay;
 
 /// <summary>
-/// One test a job of shared/jobs.md, J1 to J18.
+/// One test a job of the game, from the language menu to grandma.
 /// </summary>
 public class JobTests
 {
     public JobTests() => Fresh();
 
     [Fact]
-    public void J01_ChooseLanguage_SetsLanguageAndLoadsScene1()
+    public void ChooseLanguage_SetsLanguageAndLoadsScene1()
     {
         int loaded = -1;
         Host.SceneLoader = i => loaded = i;
@@ -29,7 +29,7 @@ public class JobTests
     [InlineData(1, "en", "en")]
     [InlineData(2, "日", "ja")]
     [InlineData(3, "set", "set")]
-    public void J02_Localization_PicksTheFieldOfTheLanguage(int language, string text, string sprite)
+    public void Localization_PicksTheFieldOfTheLanguage(int language, string text, string sprite)
     {
         Language.language = language;
         var title = Add<Text>("Title");
@@ -46,7 +46,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J03_Loading_ActivatesSceneAfterCountAndOneSecond()
+    public void Loading_ActivatesSceneAfterCountAndOneSecond()
     {
         Add<Loading>("Loading").loadscene = 2;
         // A frame that never ends means the count spins without yielding.
@@ -57,7 +57,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J04_MonsterAR_FirstFindRevealsSavesAndNotifies()
+    public void MonsterAR_FirstFindRevealsSavesAndNotifies()
     {
         var ar = Marker("Ghost");
         var part = Obj("Body", 0, ar.MonsterObj);
@@ -83,7 +83,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J05_SelfieGhost_RevealsThroughTheOpener()
+    public void SelfieGhost_RevealsThroughTheOpener()
     {
         var ar = Marker("自拍鬼");
         ar.OpenObj = Obj("Open", 0, null, false);
@@ -113,7 +113,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J06_MonsterInteract_TapPlaysAPairOnlyFromIdle()
+    public void MonsterInteract_TapPlaysAPairOnlyFromIdle()
     {
         var mi = Ghost(2);
 
@@ -131,7 +131,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J07_SocketMonster_PlugTogglesPowerAndBodyChangesScreen()
+    public void SocketMonster_PlugTogglesPowerAndBodyChangesScreen()
     {
         var body = Part("Body", 0, "插座怪_body");
         Part("插頭", 2);
@@ -163,7 +163,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J08_EyeMonster_SidesFromIdleAndEyesOnTheirOwnLayers()
+    public void EyeMonster_SidesFromIdleAndEyesOnTheirOwnLayers()
     {
         Part("Right", 0);
         Part("Left", 2);
@@ -192,7 +192,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J09_HangingHead_FootAndHeadFromIdle()
+    public void HangingHead_FootAndHeadFromIdle()
     {
         Part("Foot", 0, "垂頭鬼_Foot");
         Part("Head", 2, "垂頭鬼_Head");
@@ -213,7 +213,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_Mouse_ThreePartsFromIdle()
+    public void Mouse_ThreePartsFromIdle()
     {
         Part("Head", 0, "小老鼠_頭");
         Part("Hand", 2, "小老鼠_手");
@@ -244,7 +244,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_LightSwitch_TapTogglesMaterialAndLight()
+    public void LightSwitch_TapTogglesMaterialAndLight()
     {
         var lamp = Part("Lamp", 0).AddComponent<Monster_LightOff>();
         lamp.camera = Cam();
@@ -264,7 +264,7 @@ public class JobTests
     [InlineData(0, "鬼", "會嚇人")]
     [InlineData(1, "Ghost", "Scares")]
     [InlineData(2, "お化け", "驚かす")]
-    public void J12_Gallery_UnlocksFoundMonsterAndPreviewsIt(int language, string name, string intro)
+    public void Gallery_UnlocksFoundMonsterAndPreviewsIt(int language, string name, string intro)
     {
         Language.language = language;
         var locked = new Sprite { name = "locked" };
@@ -300,7 +300,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_Grandma_ShowsOnlyWhenAllSevenAreUnlocked()
+    public void Grandma_ShowsOnlyWhenAllSevenAreUnlocked()
     {
         var buttons = Enumerable.Range(0, 7).Select(i => Gallery("M" + i, new Sprite(), new Sprite())).ToArray();
         var grandma = Add<Illustration_GrandMa>("Gallery");
@@ -315,7 +315,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_Turntable_TurnsChosenModelWhileHeld()
+    public void Turntable_TurnsChosenModelWhileHeld()
     {
         var rotate = Add<MonsterRotate>("Turntable");
         rotate.Monster = new[] { Obj("M0"), Obj("M1") };
@@ -333,7 +333,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J15_SoundSetting_TogglesAreSharedByEveryInstance()
+    public void SoundSetting_TogglesAreSharedByEveryInstance()
     {
         SoundSetting Panel()
         {
@@ -360,7 +360,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J16_Video_MutesBgmOffersSkipAndClosesAtItsEnd()
+    public void Video_MutesBgmOffersSkipAndClosesAtItsEnd()
     {
         var video = PlayVideo("Intro");
         Frames(1, 1);
@@ -376,7 +376,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J17_OpenUrl_HandsTheFanPageToThePlatform()
+    public void OpenUrl_HandsTheFanPageToThePlatform()
     {
         Add<OpenUrl>("Fan").Url();
         Assert.Equal("https://fanpage.example/gallery-page/", Host.OpenedUrl);
@@ -386,7 +386,7 @@ public class JobTests
     [InlineData(0.75f, 8f)]
     [InlineData(0.5f, 9.8f)]
     [InlineData(0.5625f, 8f)]
-    public void J18_ScreenMatch_SizeFollowsAspect(float aspect, float size)
+    public void ScreenMatch_SizeFollowsAspect(float aspect, float size)
     {
         var cam = Cam();
         cam.aspect = aspect;
